@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Status
+{
+    public enum StatusType
+    {
+        SEDUCED
+    }
+
+    StatusType statusType;
+
+}
