@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-public abstract class Foe : Fighter
+public abstract partial class Foe : Fighter
 {
     public List<string> usedSkills = new List<string>();
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class StatusIconManager : MonoBehaviour
+public partial class StatusIconManager : MonoBehaviour
 {
     private Dictionary<StatModifier.Stat, SpriteRenderer> displayedIcons = new Dictionary<StatModifier.Stat, SpriteRenderer>();
 

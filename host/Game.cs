@@ -1,0 +1,53 @@
+/*
+ * Stands in for the engine's player and its project settings: the layer names, the placeholder
+ * assets, the scenes built in code, and frames run on held keys.
+ */
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Game
+{
+    public static void Setup(string language)
+    {
+        Settings.language = language;
+        foreach (string path in new[] { "MushiTextBox", "KabutoTextBox", "NeutralTextBox", "Faces/Mushi", "Faces/Kabuto", "Faces/AngryKid" })
+            Placeholder("Sprites/Dialogues/" + path);
+
+        GameObject canvas = new GameObject("DialogueCanvas");
+        Scenes.Make("TextBox", 0, -1.2f, canvas).AddComponent<Image>();
+        Scenes.Make("Text", 0, -1.2f, canvas).AddComponent<Text>();
+        Scenes.Make("Face", -1.5f, -1.2f, canvas).AddComponent<Image>();
+        Resources.Register("Prefabs/UI/DialogueCanvas", canvas);
+
+        SceneManager.Register("Introduction", Scenes.Introduction);
+    }
+
+    /// <summary>A blank sprite named like the asset it stands for.</summary>
+    public static Sprite Placeholder(string path)
+    {
+        Sprite sprite = new Sprite(path.Substring(path.LastIndexOf('/') + 1));
+        Resources.Register(path, sprite);
+        return sprite;
+    }
+
+    public static void Start(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        SceneManager.LoadPending();
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+            Engine.Frame();
+    }
+
+    /// <summary>Holds a key down for that many frames, then releases it.</summary>
+    public static void Hold(KeyCode key, int frames)
+    {
+        Input.SetKey(key, true);
+        Frames(frames);
+        Input.SetKey(key, false);
+    }
+}

@@ -1,0 +1,25 @@
+using System.Diagnostics;
+using System.IO;
+
+/// <summary>Plays the game in the host program, as a person does, and returns what it printed.</summary>
+public static class Play
+{
+    public static string Run(string scene, string language, params string[] commands)
+    {
+        string host = Path.Combine(Path.GetDirectoryName(typeof(Play).Assembly.Location), "Host.dll");
+        ProcessStartInfo start = new ProcessStartInfo("dotnet")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            UseShellExecute = false,
+        };
+        foreach (string argument in new[] { host, scene, language })
+            start.ArgumentList.Add(argument);
+        using Process process = Process.Start(start);
+        process.StandardInput.Write(string.Join("\n", commands) + "\n");
+        process.StandardInput.Close();
+        string output = process.StandardOutput.ReadToEnd();
+        process.WaitForExit();
+        return output;
+    }
+}
