@@ -11,6 +11,9 @@ public static class Game
     public static void Setup(string language)
     {
         Settings.language = language;
+        string[] layers = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", "Player", "Platform" };
+        for (int layer = 0; layer < layers.Length; layer++)
+            LayerMask.SetName(layer, layers[layer]);
         foreach (string path in new[] { "MushiTextBox", "KabutoTextBox", "NeutralTextBox", "Faces/Mushi", "Faces/Kabuto", "Faces/AngryKid" })
             Placeholder("Sprites/Dialogues/" + path);
 
@@ -21,6 +24,10 @@ public static class Game
         Resources.Register("Prefabs/UI/DialogueCanvas", canvas);
 
         SceneManager.Register("Introduction", Scenes.Introduction);
+        SceneManager.Register("Cave", Scenes.Cave);
+        SceneManager.Register("RichNeighbourhood", Scenes.RichNeighbourhood);
+        SceneManager.Register("WindowBreak", Scenes.WindowBreak);
+        SceneManager.Register("EnragedKidHouse", Scenes.EnragedKidHouse);
     }
 
     /// <summary>A blank sprite named like the asset it stands for.</summary>

@@ -47,4 +47,157 @@ public static class Scenes
         introduction.bookBackCover = bookBackCover;
         introduction.bookPages = pages;
     }
+
+    private static T Add<T>(string name, float x, float y) where T : Component
+    {
+        return Make(name, x, y).AddComponent<T>();
+    }
+
+    private static BoxCollider2D Box(GameObject gameObject, float width, float height, bool isTrigger)
+    {
+        BoxCollider2D box = gameObject.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(width, height);
+        box.isTrigger = isTrigger;
+        return box;
+    }
+
+    private static GameObject Platform(string name, float x, float y, float width, float height)
+    {
+        GameObject platform = Make(name, x, y);
+        platform.layer = LayerMask.NameToLayer("Platform");
+        Draw(platform, name);
+        Box(platform, width, height, false);
+        return platform;
+    }
+
+    private static SceneChanger Door(string name, float x, float y, string scene, int spawn, Movements.Direction direction)
+    {
+        GameObject door = Make(name, x, y);
+        Box(door, 0.6f, 0.6f, true);
+        SceneChanger changer = door.AddComponent<SceneChanger>();
+        changer.sceneToGoTo = scene;
+        changer.spawn = spawn;
+        changer.startingDirection = direction;
+        return changer;
+    }
+
+    private static DialogueManager Dialogue(GameObject gameObject, string dialogueName)
+    {
+        DialogueManager manager = gameObject.AddComponent<DialogueManager>();
+        manager.dialogueName = dialogueName;
+        return manager;
+    }
+
+    private static void OnceOnSpawn(string dialogueName)
+    {
+        DialogueManager manager = Dialogue(Make(dialogueName + "Dialogue", 0, 0), dialogueName);
+        manager.displayOnSpawn = true;
+        manager.displayOnce = true;
+    }
+
+    /// <summary>The player, its camera and the dialogue displayer that every exploration scene has.</summary>
+    private static GameObject Player(float x, float y, bool isTopDownView)
+    {
+        GameObject player = Make("Player", x, y);
+        player.layer = LayerMask.NameToLayer("Player");
+        Draw(player, "Mushi");
+        player.AddComponent<Animator>();
+        player.AddComponent<Rigidbody2D>();
+        Box(player, 0.3f, 0.64f, false);
+        player.AddComponent<Movements>().isTopDownView = isTopDownView;
+        Add<Camera>("Main Camera", x, y).gameObject.AddComponent<FollowPlayer>().player = player;
+        Add<DialogueDisplayer>("DialogueDisplayer", 0, 0);
+        return player;
+    }
+
+    public static void Cave()
+    {
+        GameObject player = Player(-4, 0.32f, false);
+        GameObject groundCheck = Make("GroundCheck", -4, 0, player);
+        Box(groundCheck, 0.2f, 0.04f, true);
+        groundCheck.AddComponent<GroundCheck>();
+        Platform("Ground", 0, -0.5f, 12, 1);
+        Platform("Ledge", 3.5f, 1.25f, 3, 0.5f);
+        GameObject ladder = Make("Ladder", 1.7f, 0.875f);
+        Draw(ladder, "Ladder");
+        Box(ladder, 0.2f, 1.65f, true);
+        ladder.AddComponent<Ladder>();
+        GameObject rung = Make("LadderRung", 4.5f, 1.7f);
+        Draw(rung, "LadderRung");
+        Box(rung, 0.3f, 0.3f, true);
+        rung.AddComponent<Collectable>();
+        rung.AddComponent<Blink>();
+        ForegroundManager foreground = Add<ForegroundManager>("Foreground", 0, 0);
+        Draw(foreground.gameObject, "Foreground");
+        foreground.yForeGroundLowerBound = 1f;
+        foreground.playerTransform = player.transform;
+        OnceOnSpawn("Introduction");
+        Make("Spawn 1", 4.8f, 0.32f);
+        Door("Door RichNeighbourhood", 5.8f, 0.3f, "RichNeighbourhood", 1, Movements.Direction.UP);
+    }
+
+    public static void RichNeighbourhood()
+    {
+        Player(-4, 0, true);
+        Make("Spawn 1", -4, 0);
+        Make("Spawn 2", 3, 1.5f);
+        OnceOnSpawn("GoToRichDistrict");
+        GameObject kabuto = Make("Kabuto", -4, 2);
+        Draw(kabuto, "Kabuto");
+        Box(kabuto, 0.4f, 0.6f, false);
+        Dialogue(kabuto, "BlockMarket").displayOnCollision = true;
+        GameObject window = Door("Window", 0, 2, "WindowBreak", 1, Movements.Direction.UP).gameObject;
+        window.GetComponent<SceneChanger>().openIfItem = "LadderRung";
+        Dialogue(window, "AngryKidWindow").displayOnValidate = true;
+        Door("Out EnragedKidHouse", 3, 2.5f, "EnragedKidHouse", 1, Movements.Direction.UP).changeSceneOnValidate = true;
+        Door("Door Cave", -5.5f, 0, "Cave", 1, Movements.Direction.LEFT);
+
+        GameObject lightning = Make("Lightning", 0, 0);
+        Draw(lightning, "Lightning");
+        lightning.SetActive(false);
+        GameObject music = Make("SImpleHeights", 0, 0);
+        music.SetActive(false);
+        AudioClip clip = new AudioClip("Simple Heights", 180);
+        music.AddComponent<AudioManager>().sounds = new[] { new Sound { name = "Simple Heights", clip = clip, volume = 1, pitch = 1, loop = true } };
+        SImpleHeights heights = music.AddComponent<SImpleHeights>();
+        heights.audioManager = music.GetComponent<AudioManager>();
+        heights.lightning = lightning;
+        music.SetActive(true);
+    }
+
+    public static void WindowBreak()
+    {
+        Draw(Make("Window", 0, 0), "Window");
+        GameObject[] parts = new[] { "Arm1", "Arm2", "Arm3", "WindowBreak1", "WindowBreak2", "WindowBreak3" }.Select(name => Make(name, 0, 0)).ToArray();
+        foreach (GameObject part in parts)
+            Draw(part, part.name);
+        RawImage flash = Add<RawImage>("Flash", 0, 0);
+        flash.color = new Color(1, 1, 1, 0);
+        WindowBreak cutscene = Add<WindowBreak>("WindowBreak", 0, 0);
+        (cutscene.arm1, cutscene.arm2, cutscene.arm3) = (parts[0], parts[1], parts[2]);
+        (cutscene.windowBreak1, cutscene.windowBreak2, cutscene.windowBreak3) = (parts[3], parts[4], parts[5]);
+        cutscene.flash = flash;
+        SceneChanger changer = cutscene.gameObject.AddComponent<SceneChanger>();
+        changer.sceneToGoTo = "EnragedKidHouse";
+        changer.spawn = 1;
+        changer.startingDirection = Movements.Direction.UP;
+        Add<DialogueDisplayer>("DialogueDisplayer", 0, 0);
+    }
+
+    public static void EnragedKidHouse()
+    {
+        Player(0, -1.5f, true);
+        Make("Spawn 1", 0, -1.5f);
+        GameObject kabuto = Make("Kabuto", -0.6f, -1.5f);
+        Draw(kabuto, "Kabuto");
+        kabuto.SetActive(false);
+        GameObject angryKid = Make("AngryKid", 0, 1.5f);
+        Draw(angryKid, "AngryKid");
+        angryKid.AddComponent<StartFight>().foesNames.Add("Angry kid");
+        angryKid.SetActive(false);
+        AngryKidRoomFirstTime firstTime = Add<AngryKidRoomFirstTime>("AngryKidRoomFirstTime", 0, 0);
+        firstTime.kabuto = kabuto;
+        firstTime.angryKid = angryKid;
+        Door("Door RichNeighbourhood", 0, -2.6f, "RichNeighbourhood", 2, Movements.Direction.DOWN).unlockDoor = "RichNeighbourhood - Out EnragedKidHouse";
+    }
 }

@@ -64,6 +64,6 @@ public static class Screen
 
     private static string Number(float f)
     {
-        return Math.Round(f, 2).ToString("0.##", CultureInfo.InvariantCulture);
+        return (Math.Round(f, 2) + 0.0).ToString("0.##", CultureInfo.InvariantCulture);
     }
 }

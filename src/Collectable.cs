@@ -29,7 +29,7 @@ public class Collectable : MonoBehaviour
     {
         gameObject.SetActive(false);
         isCollected.Add(gameObject.name);
-        new Item(gameObject.name);
+        ItemsManager.items.Add(new Item(gameObject.name));
     }
 
     void OnTriggerEnter2D(Collider2D collision)

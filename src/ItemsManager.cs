@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class ItemsManager : MonoBehaviour
 {
-    public static List<Item> items;
+    public static List<Item> items = new List<Item>();
 
     // Start is called before the first frame update
     void Start()

@@ -56,6 +56,7 @@ public class Movements : MonoBehaviour
         {
             transform.position = startingPos;
             setDirection(startingDirection);
+            startingPos = Vector3.zero;
         }
 
         if (isTopDownView)

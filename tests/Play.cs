@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.IO;
 
 /// <summary>Plays the game in the host program, as a person does, and returns what it printed.</summary>
@@ -21,5 +23,17 @@ public static class Play
         string output = process.StandardOutput.ReadToEnd();
         process.WaitForExit();
         return output;
+    }
+
+    /// <summary>Closes a dialogue of that many lines: Return is taken once the first half second has passed.</summary>
+    public static IEnumerable<string> Skip(int lines)
+    {
+        return new[] { "wait 0.6" }.Concat(Enumerable.Repeat("press Return", lines + 1)).Append("wait 0.6");
+    }
+
+    /// <summary>The screens that show printed, each from its scene's name on.</summary>
+    public static string[] Screens(string output)
+    {
+        return output.Split("-- ").Skip(1).ToArray();
     }
 }

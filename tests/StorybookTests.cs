@@ -7,7 +7,7 @@ public class StorybookTests
     {
         return new[] { "press Return", "wait 0.1", "show" }
             .Concat(Enumerable.Repeat(new[] { "press Return", "wait 1", "show" }, 5).SelectMany(c => c))
-            .Concat(new[] { "press Return", "wait 0.1" }).ToArray();
+            .Concat(new[] { "press Return", "wait 0.1", "show" }).ToArray();
     }
 
     [Theory]
@@ -15,17 +15,17 @@ public class StorybookTests
     [InlineData("English", "Mushi! Mushi!", "I woke up.", "I pushed it away with a rather aggressive sweep of my arm.")]
     public void PagesTurnInOrderToTheBackCoverAndThenTheCave(string language, string page1, string page2, string page4)
     {
-        string[] screens = Play.Run("Introduction", language, ReadBook()).Split("-- Introduction");
+        string[] screens = Play.Screens(Play.Run("Introduction", language, ReadBook()));
 
-        Assert.Contains("Page1/Text (0, 0, 0), text \"" + page1 + "\"", screens[1]);
-        Assert.Contains("BookOpen (0, 0, -1)", screens[1]);
-        Assert.Contains("Page2/Text (0, 0, 0), text \"" + page2 + "\"", screens[2]);
-        Assert.DoesNotContain("Page1", screens[2]);
-        Assert.Contains("Page4/Text (0, 0, 0), text \"" + page4 + "\"", screens[4]);
-        Assert.Contains("Page5/Text", screens[5]);
-        Assert.Contains("BookBackCover (0, 0, -1)", screens[6]);
-        Assert.DoesNotContain("\nPage", screens[6]);
-        Assert.EndsWith("Error: Scene 'Cave' has no builder and cannot be loaded\n", screens[6]);
+        Assert.Contains("Page1/Text (0, 0, 0), text \"" + page1 + "\"", screens[0]);
+        Assert.Contains("BookOpen (0, 0, -1)", screens[0]);
+        Assert.Contains("Page2/Text (0, 0, 0), text \"" + page2 + "\"", screens[1]);
+        Assert.DoesNotContain("Page1", screens[1]);
+        Assert.Contains("Page4/Text (0, 0, 0), text \"" + page4 + "\"", screens[3]);
+        Assert.Contains("Page5/Text", screens[4]);
+        Assert.Contains("BookBackCover (0, 0, -1)", screens[5]);
+        Assert.DoesNotContain("\nPage", screens[5]);
+        Assert.StartsWith("Cave", screens[6]);
     }
 
     [Fact]
