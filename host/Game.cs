@@ -23,11 +23,27 @@ public static class Game
         Scenes.Make("Face", -1.5f, -1.2f, canvas).AddComponent<Image>();
         Resources.Register("Prefabs/UI/DialogueCanvas", canvas);
 
+        Placeholder("Sprites/FightInterface/Foes/Angry kid");
+        foreach (string stat in new[] { "ATTACK", "DEFENSE" })
+        {
+            foreach (int stage in new[] { -2, -1, 1, 2 })
+                Placeholder("Sprites/FightInterface/StatusIcons/" + stat + "/" + stage);
+        }
+        foreach (string skill in new[] { "Mushi/Seduction", "Mushi/Bondage", "Kabuto/Knife throw", "Angry kid/Mercy", "Angry kid/Rage", "Angry kid/FpsShoots" })
+        {
+            string name = skill.Substring(skill.IndexOf('/') + 1);
+            GameObject animation = new GameObject(name + "_0");
+            animation.AddComponent<SpriteRenderer>();
+            animation.AddComponent<Animator>().AddState(name, 1f, new Sprite(name + "_0"), new Sprite(name + "_1"), new Sprite(name + "_2"));
+            Resources.Register("Sprites/Animations/Skills/" + skill + "/" + name + "_0", animation);
+        }
+
         SceneManager.Register("Introduction", Scenes.Introduction);
         SceneManager.Register("Cave", Scenes.Cave);
         SceneManager.Register("RichNeighbourhood", Scenes.RichNeighbourhood);
         SceneManager.Register("WindowBreak", Scenes.WindowBreak);
         SceneManager.Register("EnragedKidHouse", Scenes.EnragedKidHouse);
+        SceneManager.Register("Fight", Scenes.Fight);
     }
 
     /// <summary>A blank sprite named like the asset it stands for.</summary>

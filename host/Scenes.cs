@@ -200,4 +200,60 @@ public static class Scenes
         firstTime.angryKid = angryKid;
         Door("Door RichNeighbourhood", 0, -2.6f, "RichNeighbourhood", 2, Movements.Direction.DOWN).unlockDoor = "RichNeighbourhood - Out EnragedKidHouse";
     }
+
+    private static Text Label(string name, float x, float y, string text)
+    {
+        Text label = Add<Text>(name, x, y);
+        label.text = text;
+        return label;
+    }
+
+    private static GameObject HpBar(string name, float x, float y)
+    {
+        GameObject bar = Make(name, x, y);
+        bar.AddComponent<Slider>().value = 1;
+        Make("Background", x, y, bar);
+        Make("Fill", x, y, bar);
+        Make("Hp", x + 0.3f, y, bar).AddComponent<Text>();
+        Make("MaxHp", x + 0.6f, y, bar).AddComponent<Text>();
+        return bar;
+    }
+
+    private static StatusIconManager StatusIcons(string name, float x, float y)
+    {
+        StatusIconManager icons = Add<StatusIconManager>(name, x, y);
+        for (int i = 0; i < 4; i++)
+            icons.iconsSlots.Add(Make("Slot" + (i + 1), x + 0.2f * i, y, icons.gameObject).AddComponent<SpriteRenderer>());
+        return icons;
+    }
+
+    public static void Fight()
+    {
+        GameObject manager = Make("SkillAnimator", 0, 0);
+        manager.AddComponent<PlayerManager>();
+        manager.AddComponent<SkillAnimator>();
+        FightManager fight = manager.AddComponent<FightManager>();
+        fight.foeSprites.Add(Add<SpriteRenderer>("Foe", 0, 1));
+        fight.foesHpBars.Add(HpBar("Foe HP", 0, 2));
+        fight.foesStatusIconManagers.Add(StatusIcons("Foe Status", 0, 1.8f));
+        fight.playersHpBars.AddRange(new[] { HpBar("Mushi HP", -2, -1), HpBar("Kabuto HP", 2, -1) });
+        fight.playersStatusIconManagers.AddRange(new[] { StatusIcons("Mushi Status", -2, -1.2f), StatusIcons("Kabuto Status", 2, -1.2f) });
+        fight.skillAnimationBackground = Make("SkillAnimationBackground", 0, 0);
+        Draw(fight.skillAnimationBackground, "SkillAnimationBackground");
+        fight.categoryBackground = Make("CategoryBackground", 0, -2);
+        Draw(fight.categoryBackground, "CategoryBackground");
+        fight.inCategoryBackground = Make("InCategoryBackground", 0, -2);
+        Draw(fight.inCategoryBackground, "InCategoryBackground");
+        fight.actionDisplayer = Label("ActionText", 0, -1.6f, "");
+        fight.attackCategoryText = Label("Attack", -1.5f, -2, "Attack");
+        fight.itemsCategoryText = Label("Items", -1.5f, -2.3f, "Items");
+        fight.cursorCategoryPositions.AddRange(new[] { Make("Cursor Attack", -1.8f, -2).transform, Make("Cursor Items", -1.8f, -2.3f).transform });
+        for (int i = 0; i < 4; i++)
+        {
+            fight.inCategoryTexts.Add(Label("Skill" + (i + 1), -1.5f, -2 - 0.3f * i, ""));
+            fight.cursorInCategoryPositions.Add(Make("Cursor Skill" + (i + 1), -1.8f, -2 - 0.3f * i).transform);
+        }
+        fight.cursor = Make("Cursor", -1.8f, -2);
+        Draw(fight.cursor, "Cursor");
+    }
 }

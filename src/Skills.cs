@@ -79,13 +79,11 @@ public class Skills : MonoBehaviour
     private static void Animate(string skillName, int nbSprites)
     {
         isAnimating = true;
-        GameObject animation = Instantiate(Resources.Load<GameObject>("Sprites/Animations/Skills/" + player.name + "/" + skillName + "/" + skillName + "_0")
-        , new Vector3(0f, -0.2f, 0f), Quaternion.identity);
         if (!skillAnimator)
         {
             skillAnimator = GameObject.Find("SkillAnimator").GetComponent<SkillAnimator>();
         }
-        skillAnimator.StartCoroutine("AnimateSkill", (animation, nbSprites));
+        skillAnimator.StartCoroutine("AnimateSkill", (skillName, player.name));
     }
 
     private static void Seduction()

@@ -28,7 +28,7 @@ public static class Play
     /// <summary>Closes a dialogue of that many lines: Return is taken once the first half second has passed.</summary>
     public static IEnumerable<string> Skip(int lines)
     {
-        return new[] { "wait 0.6" }.Concat(Enumerable.Repeat("press Return", lines + 1)).Append("wait 0.6");
+        return new[] { "wait 0.6" }.Concat(Enumerable.Repeat("press Return", lines)).Append("wait 0.6");
     }
 
     /// <summary>The screens that show printed, each from its scene's name on.</summary>
