@@ -14,7 +14,7 @@ namespace UnityEngine
     public static class Engine
     {
         public const float deltaTime = 0.02f;
-        public static double time { get; private set; }
+        internal static double time;
         internal static int frameCount;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -37,7 +37,7 @@ namespace UnityEngine
             Physics2D.Simulate(deltaTime);
             RunStarts();
             SendToAll("Update");
-            Resume(c => c.wait == null || (c.wait is WaitForSeconds w && time + 1e-6 >= c.resumeAt));
+            Resume(c => c.wait == null || (c.wait is WaitForSeconds && time + 1e-6 >= c.resumeAt));
             foreach (Component component in Live().SelectMany(o => o.components).ToList())
                 component.Step(deltaTime);
             Resume(c => c.wait is WaitForEndOfFrame);

@@ -235,11 +235,6 @@ namespace UnityEngine
             set { localPosition = parent == null ? value : value - parent.position; }
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
         /// <summary>Keeps the world position, as the engine does by default.</summary>
         public void SetParent(Transform newParent)
         {
