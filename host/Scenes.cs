@@ -17,11 +17,17 @@ public static class Scenes
         return gameObject;
     }
 
-    public static SpriteRenderer Draw(GameObject gameObject, string spriteName)
+    private static void Draw(GameObject gameObject, string spriteName)
     {
-        SpriteRenderer renderer = gameObject.AddComponent<SpriteRenderer>();
-        renderer.sprite = new Sprite(spriteName);
-        return renderer;
+        gameObject.AddComponent<SpriteRenderer>().sprite = new Sprite(spriteName);
+    }
+
+    /// <summary>An object showing a placeholder sprite named like it.</summary>
+    private static GameObject Shown(string name, float x, float y)
+    {
+        GameObject gameObject = Make(name, x, y);
+        Draw(gameObject, name);
+        return gameObject;
     }
 
     public static void Introduction()
@@ -63,9 +69,8 @@ public static class Scenes
 
     private static GameObject Platform(string name, float x, float y, float width, float height)
     {
-        GameObject platform = Make(name, x, y);
+        GameObject platform = Shown(name, x, y);
         platform.layer = LayerMask.NameToLayer("Platform");
-        Draw(platform, name);
         Box(platform, width, height, false);
         return platform;
     }
@@ -118,17 +123,14 @@ public static class Scenes
         groundCheck.AddComponent<GroundCheck>();
         Platform("Ground", 0, -0.5f, 12, 1);
         Platform("Ledge", 3.5f, 1.25f, 3, 0.5f);
-        GameObject ladder = Make("Ladder", 1.7f, 0.875f);
-        Draw(ladder, "Ladder");
+        GameObject ladder = Shown("Ladder", 1.7f, 0.875f);
         Box(ladder, 0.2f, 1.65f, true);
         ladder.AddComponent<Ladder>();
-        GameObject rung = Make("LadderRung", 4.5f, 1.7f);
-        Draw(rung, "LadderRung");
+        GameObject rung = Shown("LadderRung", 4.5f, 1.7f);
         Box(rung, 0.3f, 0.3f, true);
         rung.AddComponent<Collectable>();
         rung.AddComponent<Blink>();
-        ForegroundManager foreground = Add<ForegroundManager>("Foreground", 0, 0);
-        Draw(foreground.gameObject, "Foreground");
+        ForegroundManager foreground = Shown("Foreground", 0, 0).AddComponent<ForegroundManager>();
         foreground.yForeGroundLowerBound = 1f;
         foreground.playerTransform = player.transform;
         OnceOnSpawn("Introduction");
@@ -142,8 +144,7 @@ public static class Scenes
         Make("Spawn 1", -4, 0);
         Make("Spawn 2", 3, 1.5f);
         OnceOnSpawn("GoToRichDistrict");
-        GameObject kabuto = Make("Kabuto", -4, 2);
-        Draw(kabuto, "Kabuto");
+        GameObject kabuto = Shown("Kabuto", -4, 2);
         Box(kabuto, 0.4f, 0.6f, false);
         Dialogue(kabuto, "BlockMarket").displayOnCollision = true;
         GameObject window = Door("Window", 0, 2, "WindowBreak", 1, Movements.Direction.UP).gameObject;
@@ -152,8 +153,7 @@ public static class Scenes
         Door("Out EnragedKidHouse", 3, 2.5f, "EnragedKidHouse", 1, Movements.Direction.UP).changeSceneOnValidate = true;
         Door("Door Cave", -5.5f, 0, "Cave", 1, Movements.Direction.LEFT);
 
-        GameObject lightning = Make("Lightning", 0, 0);
-        Draw(lightning, "Lightning");
+        GameObject lightning = Shown("Lightning", 0, 0);
         lightning.SetActive(false);
         GameObject music = Make("SImpleHeights", 0, 0);
         music.SetActive(false);
@@ -167,10 +167,8 @@ public static class Scenes
 
     public static void WindowBreak()
     {
-        Draw(Make("Window", 0, 0), "Window");
-        GameObject[] parts = new[] { "Arm1", "Arm2", "Arm3", "WindowBreak1", "WindowBreak2", "WindowBreak3" }.Select(name => Make(name, 0, 0)).ToArray();
-        foreach (GameObject part in parts)
-            Draw(part, part.name);
+        Shown("Window", 0, 0);
+        GameObject[] parts = new[] { "Arm1", "Arm2", "Arm3", "WindowBreak1", "WindowBreak2", "WindowBreak3" }.Select(name => Shown(name, 0, 0)).ToArray();
         RawImage flash = Add<RawImage>("Flash", 0, 0);
         flash.color = new Color(1, 1, 1, 0);
         WindowBreak cutscene = Add<WindowBreak>("WindowBreak", 0, 0);
@@ -188,11 +186,9 @@ public static class Scenes
     {
         Player(0, -1.5f, true);
         Make("Spawn 1", 0, -1.5f);
-        GameObject kabuto = Make("Kabuto", -0.6f, -1.5f);
-        Draw(kabuto, "Kabuto");
+        GameObject kabuto = Shown("Kabuto", -0.6f, -1.5f);
         kabuto.SetActive(false);
-        GameObject angryKid = Make("AngryKid", 0, 1.5f);
-        Draw(angryKid, "AngryKid");
+        GameObject angryKid = Shown("AngryKid", 0, 1.5f);
         angryKid.AddComponent<StartFight>().foesNames.Add("Angry kid");
         angryKid.SetActive(false);
         AngryKidRoomFirstTime firstTime = Add<AngryKidRoomFirstTime>("AngryKidRoomFirstTime", 0, 0);
@@ -238,12 +234,9 @@ public static class Scenes
         fight.foesStatusIconManagers.Add(StatusIcons("Foe Status", 0, 1.8f));
         fight.playersHpBars.AddRange(new[] { HpBar("Mushi HP", -2, -1), HpBar("Kabuto HP", 2, -1) });
         fight.playersStatusIconManagers.AddRange(new[] { StatusIcons("Mushi Status", -2, -1.2f), StatusIcons("Kabuto Status", 2, -1.2f) });
-        fight.skillAnimationBackground = Make("SkillAnimationBackground", 0, 0);
-        Draw(fight.skillAnimationBackground, "SkillAnimationBackground");
-        fight.categoryBackground = Make("CategoryBackground", 0, -2);
-        Draw(fight.categoryBackground, "CategoryBackground");
-        fight.inCategoryBackground = Make("InCategoryBackground", 0, -2);
-        Draw(fight.inCategoryBackground, "InCategoryBackground");
+        fight.skillAnimationBackground = Shown("SkillAnimationBackground", 0, 0);
+        fight.categoryBackground = Shown("CategoryBackground", 0, -2);
+        fight.inCategoryBackground = Shown("InCategoryBackground", 0, -2);
         fight.actionDisplayer = Label("ActionText", 0, -1.6f, "");
         fight.attackCategoryText = Label("Attack", -1.5f, -2, "Attack");
         fight.itemsCategoryText = Label("Items", -1.5f, -2.3f, "Items");
@@ -253,7 +246,6 @@ public static class Scenes
             fight.inCategoryTexts.Add(Label("Skill" + (i + 1), -1.5f, -2 - 0.3f * i, ""));
             fight.cursorInCategoryPositions.Add(Make("Cursor Skill" + (i + 1), -1.8f, -2 - 0.3f * i).transform);
         }
-        fight.cursor = Make("Cursor", -1.8f, -2);
-        Draw(fight.cursor, "Cursor");
+        fight.cursor = Shown("Cursor", -1.8f, -2);
     }
 }

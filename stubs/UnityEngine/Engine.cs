@@ -50,7 +50,7 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
-        private static IEnumerable<GameObject> Live()
+        internal static IEnumerable<GameObject> Live()
         {
             return objects.Where(o => o.activeInHierarchy);
         }

@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            return Engine.Live().SelectMany(o => o.components).OfType<T>().FirstOrDefault();
         }
     }
 

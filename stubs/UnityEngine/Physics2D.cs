@@ -80,13 +80,13 @@ namespace UnityEngine
 
         private static List<Collider2D> Colliders()
         {
-            return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
+            return Engine.Live().SelectMany(o => o.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
         }
 
         internal static void Simulate(float deltaTime)
         {
             List<Collider2D> colliders = Colliders();
-            foreach (Rigidbody2D body in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null).ToList())
+            foreach (Rigidbody2D body in Engine.Live().Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null).ToList())
             {
                 body.velocity = new Vector2(body.velocity.x, body.velocity.y - gravity * body.gravityScale * deltaTime);
                 body.transform.position += (Vector3)(body.velocity * deltaTime);
