@@ -101,6 +101,7 @@ public class Movements : MonoBehaviour
     {
         Animator animator = Movements.currentInstance.animator;
         SpriteRenderer spriteRenderer = Movements.currentInstance.spriteRenderer;
+        currentDirection = direction;
         switch (direction)
         {
             case Direction.RIGHT:
@@ -259,6 +260,7 @@ public class Movements : MonoBehaviour
     private void VerticalMove(bool isUp)
     {
         animator.SetBool("isWalking", true);
+        currentDirection = isUp ? Direction.UP : Direction.DOWN;
         if (isUp)
         {
             animator.SetBool("isBack", true);
@@ -288,6 +290,7 @@ public class Movements : MonoBehaviour
             rb.velocity = new Vector3(-walkSpeed, rb.velocity.y, 0f);
         }
         spriteRenderer.flipX = !isRight;
+        currentDirection = isRight ? Direction.RIGHT : Direction.LEFT;
     }
 
     private void Jump()

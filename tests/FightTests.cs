@@ -11,7 +11,7 @@ public class FightTests
     [Fact]
     public void TheKidsRoomStartsTheFightAndWinningGoesBackToWhereThePlayerWas()
     {
-        IEnumerable<string> commands = Play.Skip(4).Concat(new[] { "hold RightArrow 0.1", "wait 0.7" }).Concat(Play.Skip(5)).Append("show")
+        IEnumerable<string> commands = Play.Skip(4).Concat(new[] { "hold LeftArrow 0.1", "wait 0.7" }).Concat(Play.Skip(5)).Append("show")
             .Concat(Enumerable.Repeat(BondageThenKnifeThrow, 6).SelectMany(turn => turn.Append("show")))
             .Concat(new[] { "hold DownArrow 0.6", "wait 0.1" }).Concat(Play.Skip(6)).Concat(new[] { "hold UpArrow 0.5", "press Return", "wait 0.1", "show" });
         string[] screens = Play.Screens(Play.Run("EnragedKidHouse", "French", commands.ToArray()));
@@ -24,7 +24,7 @@ public class FightTests
         Assert.Contains("Kabuto HP/Hp (2.3, -1, 0), text \"10\"", screens[4]);
         Assert.Contains("Foe HP/Hp (0.3, 2, 0), text \"1\"", screens[5]);
         Assert.StartsWith("EnragedKidHouse", screens[6]);
-        Assert.Contains("Player (0.2, -1.5, 0)", screens[6]);
+        Assert.Contains("Player (-0.2, -1.5, 0), sprite Mushi flipped", screens[6]);
         Assert.DoesNotContain("AngryKid (", screens[6]);
         Assert.StartsWith("EnragedKidHouse", screens[7]);
         Assert.Contains("Player (0, -1.5, 0)", screens[7]);
