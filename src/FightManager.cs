@@ -43,6 +43,7 @@ public class FightManager : MonoBehaviour
     }
 
     public static Queue<DamageInfo> damageInfos = new Queue<DamageInfo>();
+    int runningDamages;
     private struct PlayerAction
     {
         public static List<string> actionCategories = new List<string>() { "Attack", "Items" };
@@ -203,10 +204,13 @@ public class FightManager : MonoBehaviour
     IEnumerator ApplyDamage(DamageInfo damageInfo)
     {
         GameObject hpBar = nameToHpBar[damageInfo.damageReceiver];
+        runningDamages++;
         yield return LowerHps(hpBar, damageInfo.newHpValue, damageInfo.maxHp);
-        if(foes[0].hp == 0)
+        runningDamages--;
+        Foe foe = foes.Find(f => f.name == damageInfo.damageReceiver);
+        if(foe != null && foe.hp == 0)
         {
-            yield return KillFoe(foes[0]);
+            yield return KillFoe(foe);
         }
     }
 
@@ -217,6 +221,10 @@ public class FightManager : MonoBehaviour
             StartCoroutine("ApplyDamage", damageInfos.Dequeue());
         }
         yield return new WaitForSeconds(1.25f);
+        while (runningDamages > 0)
+        {
+            yield return null;
+        }
     }
 
     void RefreshFighterIcons(Fighter fighter)

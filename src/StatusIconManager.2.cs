@@ -68,6 +68,11 @@ public partial class StatusIconManager : MonoBehaviour
         while (i < currentIconSlotIndex)
         {
             iconsSlots[i].sprite = iconsSlots[i + 1].sprite;
+            foreach (var movedStat in new List<StatModifier.Stat>(displayedIcons.Keys))
+            {
+                if (displayedIcons[movedStat] == iconsSlots[i + 1])
+                    displayedIcons[movedStat] = iconsSlots[i];
+            }
             i++;
         }
         iconsSlots[currentIconSlotIndex].sprite = null;

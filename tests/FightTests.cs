@@ -165,5 +165,7 @@ public class FightTests
         Assert.Equal(new[] { "2", "none", "none" }, Shown());
         icons.DisplayStatModifierIcon(StatModifier.Stat.ATTACK, 1);
         Assert.Equal(new[] { "2", "1", "none" }, Shown());
+        icons.DisplayStatModifierIcon(StatModifier.Stat.DEFENSE, -2);
+        Assert.Equal(new[] { "-2", "1", "none" }, Shown());
     }
 }
