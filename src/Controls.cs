@@ -27,7 +27,7 @@ public class Controls : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (!Input.GetKeyDown(validate))
+        if (Input.GetKeyDown(validate))
         {
             isValidating = true;
         }

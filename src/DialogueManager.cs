@@ -64,11 +64,10 @@ public class DialogueManager : MonoBehaviour
 
     public void StartDialogue()
     {
-        if (deactivatedDialogues.Contains(dialogueName))
+        if (deactivatedDialogues.Contains(dialogueName) || DialogueDisplayer.isDisplaying)
             return;
 
         DialogueDisplayer.DisplayDialogue(dialogueName, completedDialogueCallback);
-        // The name is recorded right after the call, whether or not DisplayDialogue accepted it.
         if (displayOnce)
             deactivatedDialogues.Add(dialogueName);
     }

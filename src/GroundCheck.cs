@@ -28,7 +28,7 @@ public class GroundCheck : MonoBehaviour
     void OnTriggerStay2D(Collider2D collision)
     {
         // If it detects a platform touching the player's bottom hitbox (small rectangle)
-        stayed = collision != null && collision.gameObject.layer == LayerMask.NameToLayer("Platform");
+        stayed |= collision != null && collision.gameObject.layer == LayerMask.NameToLayer("Platform");
     }
 
     void OnTriggerExit2D(Collider2D collision)

@@ -98,12 +98,12 @@ public class WindowBreak : MonoBehaviour
         windowBreak1.SetActive(true);
         // Started as its own coroutine so the sequence goes on while the flash fades; the string
         // form passes the speed as its single argument.
-        StartCoroutine("WhiteFlash", 5);
+        StartCoroutine("WhiteFlash", 5f);
         yield return new WaitForSeconds(0.25f);
 
         yield return HitWindow();
         windowBreak2.SetActive(true);
-        StartCoroutine("WhiteFlash", 5);
+        StartCoroutine("WhiteFlash", 5f);
         yield return new WaitForSeconds(0.25f);
 
         yield return HitWindow();
