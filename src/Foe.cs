@@ -1,15 +1,23 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using UnityEngine;
 
-public partial class Foe : Fighter
+public abstract partial class Foe : Fighter
 {
-    public Dictionary<string, Type> possibleSkill;
+    public List<string> usedSkills = new List<string>();
 
-    //Skills
-    public void FpsShoots(List<Player> targetedPlayers, List<Foe> targetedFoes) 
+    protected Foe() : base() { }
+
+    public abstract Fighter.SkillInfos ChooseSkill(List<Player> players, List<Foe> foes);
+
+    protected static Player GetPlayerWithHighestAttack(List<Player> players)
     {
-        this.DealDamages(this, 12, targetedPlayers[0]);
+        Player player = players[0];
+        foreach (Player playerFromList in players)
+        {
+            if (playerFromList.GetModifiedStat(StatModifier.Stat.ATTACK) > player.GetModifiedStat(StatModifier.Stat.ATTACK))
+            {
+                player = playerFromList;
+            }
+        }
+        return player;
     }
 }
