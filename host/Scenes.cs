@@ -155,11 +155,11 @@ public static class Scenes
 
         GameObject lightning = Shown("Lightning", 0, 0);
         lightning.SetActive(false);
-        GameObject music = Make("SImpleHeights", 0, 0);
+        GameObject music = Make("SimpleHeights", 0, 0);
         music.SetActive(false);
         AudioClip clip = new AudioClip("Simple Heights", 180);
         music.AddComponent<AudioManager>().sounds = new[] { new Sound { name = "Simple Heights", clip = clip, volume = 1, pitch = 1, loop = true } };
-        SImpleHeights heights = music.AddComponent<SImpleHeights>();
+        SimpleHeights heights = music.AddComponent<SimpleHeights>();
         heights.audioManager = music.GetComponent<AudioManager>();
         heights.lightning = lightning;
         music.SetActive(true);

@@ -7,7 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class SImpleHeights : MonoBehaviour
+public class SimpleHeights : MonoBehaviour
 {
     /// <summary>
     /// Seconds into the track, checked strictly in array order. An entry lower than the one before
@@ -18,7 +18,7 @@ public class SImpleHeights : MonoBehaviour
     public GameObject lightning;
     public AudioManager audioManager;
 
-    int lighningIndex = 0;
+    int lightningIndex = 0;
 
     // Start is called before the first frame update
     void Start()
@@ -30,12 +30,12 @@ public class SImpleHeights : MonoBehaviour
     void Update()
     {
         // Once every entry has fired, no more lightning occurs.
-        if (lighningIndex < lightningTimers.Length)
+        if (lightningIndex < lightningTimers.Length)
         {
-            if (audioManager.GetTimer("Simple Heights") > lightningTimers[lighningIndex])
+            if (audioManager.GetTimer("Simple Heights") > lightningTimers[lightningIndex])
             {
                 StartCoroutine(Lightning());
-                lighningIndex++;
+                lightningIndex++;
             }
         }
     }
