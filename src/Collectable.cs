@@ -3,14 +3,14 @@ using System.Collections.Generic;
 
 public class Collectable : MonoBehaviour
 {
-    private static List<string> isCollected = new List<string>();
+    private static List<string> collectedNames = new List<string>();
 
     private bool canCollect;
 
     // Start is called before the first frame update
     void Start()
     {
-        if (isCollected.Contains(gameObject.name))
+        if (collectedNames.Contains(gameObject.name))
         {
             gameObject.SetActive(false);
         }
@@ -28,7 +28,7 @@ public class Collectable : MonoBehaviour
     private void Loot()
     {
         gameObject.SetActive(false);
-        isCollected.Add(gameObject.name);
+        collectedNames.Add(gameObject.name);
         ItemsManager.items.Add(new Item(gameObject.name));
     }
 

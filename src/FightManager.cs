@@ -64,10 +64,10 @@ public class FightManager : MonoBehaviour
         public string statusReceiver;
         public string statusName;
 
-        public StatusInfo(string _statusReceiver, string _iconName)
+        public StatusInfo(string _statusReceiver, string _statusName)
         {
             this.statusReceiver = _statusReceiver;
-            this.statusName = _iconName;
+            this.statusName = _statusName;
         }
     }
 

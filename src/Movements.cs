@@ -131,10 +131,10 @@ public class Movements : MonoBehaviour
 
     private bool IsGrounded()
     {
-        float playerFeatsWidth = 0.05f;     // The radius of the circle checking for touching platforms
+        float playerFeetRadius = 0.05f;     // The radius of the circle checking for touching platforms
         Vector2 playerBottom = new Vector2(transform.position.x, transform.position.y - 0.32f);
         int layerMask = LayerMask.GetMask("Platform");  // Define the layer mask for "Platform" layer
-        Collider2D collider = Physics2D.OverlapCircle(playerBottom, playerFeatsWidth, layerMask);
+        Collider2D collider = Physics2D.OverlapCircle(playerBottom, playerFeetRadius, layerMask);
         return collider != null;
     }
 
