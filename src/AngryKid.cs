@@ -17,16 +17,14 @@ public class AngryKid : Foe
         if (usedSkills.Count < 2)
         {
             usedSkills.Add("Mercy");
-            string skillUsedName = "Mercy";
             List<Player> playerTargeted = new List<Player> { Foe.GetPlayerWithHighestAttack(players) };
-            return new SkillInfos(skillUsedName, playerTargeted, new List<Foe>());
+            return new SkillInfos("Mercy", playerTargeted, new List<Foe>());
         }
         if (statModifiers[StatModifier.Stat.ATTACK].stage < 1)
         {
             usedSkills.Add("Rage");
-            string skillUsedName = "Rage";
             List<Foe> foeTargeted = new List<Foe> { this };
-            return new SkillInfos(skillUsedName, new List<Player>(), foeTargeted);
+            return new SkillInfos("Rage", new List<Player>(), foeTargeted);
         }
 
         return new SkillInfos("FpsShoots", players, new List<Foe>());

@@ -69,8 +69,7 @@ public class Dialogues
 
         // Unknown combinations leave InvokeMethod null, and Invoke throws.
         MethodInfo InvokeMethod = typeof(Dialogues).GetMethod(methodName, BindingFlags.NonPublic | BindingFlags.Static);
-        Queue<string> dialogueQueue = (Queue<string>)InvokeMethod.Invoke(null, null);
-        return dialogueQueue;
+        return (Queue<string>)InvokeMethod.Invoke(null, null);
     }
 
     /// <summary>

@@ -197,7 +197,7 @@ public class FightManager : MonoBehaviour
         {
             currentHpValue--;
             hpDisplayer.text = currentHpValue.ToString();
-            hpBar.GetComponent<Slider>().value = (float)currentHpValue / (float)maxHp;
+            hpBar.GetComponent<Slider>().value = (float)currentHpValue / maxHp;
             yield return new WaitForSeconds(1.0f / hpDiff);
         }
     }

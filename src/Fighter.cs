@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 public class Fighter
@@ -79,7 +78,7 @@ public class Fighter
 
     public void DealDamages(Fighter attacker, int attackDamages, Fighter target)
     {
-        target.TakeDamages((int)Math.Round((float)(attackDamages * attacker.GetModifiedStat(StatModifier.Stat.ATTACK))));
+        target.TakeDamages(attackDamages * attacker.GetModifiedStat(StatModifier.Stat.ATTACK));
         FightManager.damageInfos.Enqueue(new FightManager.DamageInfo(target.name, target.hp, target.maxHp));
     }
 
